@@ -40,7 +40,7 @@ public class BurnyController : MonoBehaviour {
         if (LevelSelector.selectedWeapon != -1)
             animator.SetInteger("Weapon", LevelSelector.selectedWeapon);
 
-        if (GameInfo.weapon != Weapon.Name.Empty) {
+        if (GameInfo.weapon != Weapon.Name.None) {
             int weapon = 0;
             if (GameInfo.weapon == Weapon.Name.Hand) weapon = 0;
             if (GameInfo.weapon == Weapon.Name.Hoe) weapon = 1;

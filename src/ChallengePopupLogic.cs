@@ -74,6 +74,8 @@ public class ChallengePopupLogic : MonoBehaviour
 
     public void OnMusicClicked()
     {
+        screenManager.mainScreenLogic.OnMusicClicked();
+        screenManager.mainScreenLogic.buttonMusic.SetPressed(MusicPool.musicEnabled);
     }
 
     public void OnHomeClicked()

@@ -11,7 +11,7 @@ public class HelpScreenLogic : MonoBehaviour
 
     public void OnOKClicked()
     {
-
+        OnBackClicked();
     }
 
     public void OnBackClicked()

@@ -5,7 +5,20 @@ using UnityEngine;
 /// </summary>
 public class LevelScreenLogic : MonoBehaviour
 {
+    Player player;
     ScreenManager screenManager;
+
+    public UIButton[] levelButtons;
+
+    public void OnLevelClicked()
+    {
+        GUISoundPool.instance.PlayClick();
+        // The place of the clicked button gives the 1-based level number.
+        var number = System.Array.IndexOf(levelButtons, UIButton.current) + 1;
+        Debug.Log("Level clicked: " + number);
+        player.selectedWorld.SelectLevel(number);
+        screenManager.challengePopup.Show(false);
+    }
 
     public void OnBackClicked()
     {
@@ -35,6 +48,7 @@ public class LevelScreenLogic : MonoBehaviour
 
     void Awake()
     {
+        player = GetComponentInParent<Player>();
         screenManager = GetComponentInParent<ScreenManager>();
     }
 }

@@ -1,0 +1,7 @@
+/// <summary>
+/// A heart of the game bar; masked, it shows empty.
+/// </summary>
+public class UIMaskedSprite : UI2DSprite
+{
+    public bool isMasked;
+}

@@ -1,0 +1,7 @@
+public class UIUnlockedHero : UIUnlocked
+{
+    public void SetUnlockedHero(Hero hero)
+    {
+        SetUnlocked(hero != null ? hero.text : null);
+    }
+}
