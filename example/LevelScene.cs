@@ -35,9 +35,9 @@ public static class LevelScene
         new GameObject("FPSCounter").AddComponent<FPSCounter>().showStats = true;
 
         var camera = new GameObject("Camera").AddComponent<FollowerCamera>();
-        camera.transform.position = new Vector3(0, 2.5f, -10);
+        camera.transform.position = new Vector3(-14, 2.5f, -10);
         var generator = Build.Add<WorldGenerator>(camera.transform, "WorldGenerator");
-        generator.transform.position = new Vector3(-8, 0, 0);
+        generator.transform.position = new Vector3(-10, 0, 0);
         generator.spawnHero = true;
         generator.showStats = true;
         generator.camera = camera;
@@ -63,7 +63,7 @@ public static class LevelScene
         generator.explosion = Build.Prefab("Explosion");
 
         var pit = new GameObject("Pit");
-        pit.transform.position = new Vector3(0, -8, 0);
+        pit.transform.position = new Vector3(0, -15, 0);
         Build.Box(pit, 1000000, 2, 0, true);
         pit.AddComponent<Destroyer>().bottom = true;
     }
@@ -146,9 +146,9 @@ public static class LevelScene
 
         var zone = Build.Child(hero.transform, "Destroyer");
         zone.transform.localPosition = new Vector3(-8, 0, 0);
-        Build.Box(zone, 1, 40, 0, true);
+        Build.Box(zone, 1, 16, 0, true);
         zone.AddComponent<Destroyer>();
-        zone.AddComponent<FollowPlayer>().offset = new Vector3(-8, 0, 0);
+        zone.AddComponent<FollowPlayer>().offset = zone.transform.localPosition;
         return hero;
     }
 }

@@ -10,7 +10,7 @@ using UnityEngine;
 /// </summary>
 public static class Program
 {
-    public const float Frame = 1f / 30;
+    public const float FrameTime = 1f / 30;
 
     public static void Main()
     {
@@ -32,13 +32,19 @@ public static class Program
             Host.scenes[world.ToString()] = () => LevelScene.Load(world);
         }
         Application.LoadLevel("GUI");
-        Host.Step(Frame);
-        Host.Step(Frame);
+        Frame();
+    }
+
+    /// <summary>One frame, and the first frame of a scene that it loaded.</summary>
+    static void Frame()
+    {
+        Host.Step(FrameTime);
+        if (Host.loaded) Host.Step(FrameTime);
     }
 
     public static void Wait(float seconds)
     {
-        for (var t = 0f; t < seconds - Frame / 2; t += Frame) Host.Step(Frame);
+        for (var t = 0f; t < seconds - FrameTime / 2; t += FrameTime) Host.Step(FrameTime);
     }
 
     /// <summary>Runs one command; false on quit.</summary>
@@ -52,22 +58,22 @@ public static class Program
                 var button = Host.Roots.SelectMany(r => r.GetComponentsInChildren<UIButton>()).LastOrDefault(b => b.name == words[1] && b.isEnabled);
                 if (button == null) Host.Write("no enabled button " + words[1]);
                 else button.Click();
-                Host.Step(Frame);
+                Frame();
                 break;
             case "key":
                 Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
-                Host.Step(Frame);
+                Frame();
                 break;
             case "tap":
                 Host.Tap(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
-                Host.Step(Frame);
+                Frame();
                 break;
             case "wait":
                 Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
                 break;
             case "suspend":
                 Host.SendApplicationPause(true);
-                Host.Step(Frame);
+                Frame();
                 Host.SendApplicationPause(false);
                 break;
             case "show":
