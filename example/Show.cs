@@ -24,7 +24,7 @@ public static class Show
         {
             if (go == camera.gameObject || go.GetComponent<SpriteRenderer>() == null && go.GetComponent<Collider2D>() == null && go.GetComponent<HealthBar>() == null) continue;
             var scale = go.transform.localScale.x;
-            Host.Write("  " + go.name + " at " + go.transform.position + (go.GetComponent<HealthBar>() != null ? " health " + (int)(scale * 100) + "%" : scale < 0 ? " facing left" : ""));
+            Host.Write("  " + go.name + " at " + go.transform.position + (go.GetComponent<HealthBar>() != null ? " health " + (int)(scale * 100) + "%" : scale < 0 ? " facing right" : ""));
         }
     }
 

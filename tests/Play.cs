@@ -59,12 +59,14 @@ public static class Play
     }
 
     /// <summary>An enemy of the level placed on the ground just ahead of the hero.</summary>
-    public static EnemyController EnemyInFront(float distance = 1.2f)
+    public static EnemyController EnemyAt(float distance = 1.2f)
     {
         var hero = Hero.transform.position;
         var enemy = WorldGenerator.instance.enemies[0].Spawn(new Vector3(hero.x + distance, hero.y + 0.01f, 0)).GetComponent<EnemyController>();
         enemy.leftBound = -1000;
         enemy.rightBound = 1000;
+        enemy.healthBar = WorldGenerator.instance.healthBar.Spawn(hero).GetComponent<HealthBar>();
+        enemy.healthBar.gameObject.SetActive(false);
         return enemy;
     }
 }

@@ -111,6 +111,7 @@ namespace UnityEngine
         {
             var colliders = Host.Live<Collider2D>().Where(c => c.enabled).ToList();
             var bodies = colliders.ToDictionary(c => c, c => c.Body);
+            var swept = colliders.Where(c => bodies[c] != null).ToDictionary(c => c, c => c.bounds);
             foreach (var body in Host.Live<Rigidbody2D>())
             {
                 body.velocity += (gravity * body.gravityScale + body.force / body.mass) * dt;
@@ -126,7 +127,7 @@ namespace UnityEngine
                 foreach (var b in colliders)
                 {
                     if (bodies[a] == bodies[b] || (bodies[b] != null && a.GetHashCode() > b.GetHashCode())) continue;
-                    if (Overlaps(a.bounds, b.bounds, reach)) now.Add(new KeyValuePair<Collider2D, Collider2D>(a, b));
+                    if (Overlaps(Sweep(swept, a), Sweep(swept, b), reach)) now.Add(new KeyValuePair<Collider2D, Collider2D>(a, b));
                 }
             }
             var started = now.Where(p => !touching.Contains(p)).ToList();
@@ -144,6 +145,20 @@ namespace UnityEngine
                     Host.SendLive(pair.Value, "OnCollisionEnter2D", new Collision2D { gameObject = pair.Key.gameObject });
                 }
             }
+        }
+
+        /// <summary>
+        /// The space a body's collider went through in this step, so that a fast one does not pass
+        /// through what it hits.
+        /// </summary>
+        static Bounds Sweep(Dictionary<Collider2D, Bounds> start, Collider2D collider)
+        {
+            Bounds before;
+            var now = collider.bounds;
+            if (!start.TryGetValue(collider, out before)) return now;
+            var min = new Vector3(System.Math.Min(before.min.x, now.min.x), System.Math.Min(before.min.y, now.min.y), 0);
+            var max = new Vector3(System.Math.Max(before.max.x, now.max.x), System.Math.Max(before.max.y, now.max.y), 0);
+            return new Bounds((min + max) * 0.5f, max - min);
         }
 
         /// <summary>
