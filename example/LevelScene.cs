@@ -146,7 +146,7 @@ public static class LevelScene
 
         var zone = Build.Child(hero.transform, "Destroyer");
         zone.transform.localPosition = new Vector3(-8, 0, 0);
-        Build.Box(zone, 1, 16, 0, true);
+        Build.Box(zone, 1, 12, 6, true);
         zone.AddComponent<Destroyer>();
         zone.AddComponent<FollowPlayer>().offset = zone.transform.localPosition;
         return hero;

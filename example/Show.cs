@@ -36,7 +36,7 @@ public static class Show
         var heart = t.GetComponent<UIMaskedSprite>();
         if (button != null) Host.Write(indent + "[" + t.name + "]" + (button.isEnabled ? "" : " disabled"));
         else if (label != null) Host.Write(indent + t.name + ": " + label.text);
-        else if (t.GetComponent<UIWidget>() != null) Host.Write(indent + "<" + t.name + (heart != null && heart.isMasked ? " empty" : "") + ">");
+        else if (t.GetComponent<MonoBehaviour>() != null) Host.Write(indent + "<" + t.name + (heart != null && heart.isMasked ? " empty" : "") + ">");
         foreach (var child in t.Children) Describe(child, indent + "  ");
     }
 }

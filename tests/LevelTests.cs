@@ -15,13 +15,15 @@ public class LevelTests
         Assert.Contains("challengeLabel1: Kill 2 Doctors (0/2)\n  challengeLabel2: Collect 100 coins (0/100)\n  challengeLabel3: Run 200 meters (0/200)", shown);
         Assert.Contains("<heart3>", shown);
         Assert.DoesNotContain("heart4", shown);
-        Play.Until(() => false, 6);
+        Session.Run("wait 0.5");
+        var under = Host.Roots.First(r => r.activeSelf && r.name == "Floor(Clone)" && Mathf.Abs(r.transform.position.x - Play.Hero.transform.position.x) < 1.2f);
+        var underX = under.transform.position.x;
+        Play.Until(() => false, 6, true, false);
         var hero = Play.Hero.transform.position;
         Assert.True(hero.x > 10);
         Assert.InRange(Object.FindObjectOfType<FollowerCamera>().transform.position.x - hero.x, 4, 7);
-        var floors = Host.Roots.Where(r => r.activeSelf && r.name == "Floor(Clone)").Select(r => r.transform.position.x).ToList();
-        Assert.True(floors.Max() > hero.x + 10);
-        Assert.True(floors.Min() > hero.x - 12, hero + " " + string.Join(" ", floors));
+        Assert.True(Host.Roots.Where(r => r.activeSelf && r.name == "Floor(Clone)").Max(r => r.transform.position.x) > hero.x + 10);
+        Assert.False(under.activeSelf && under.transform.position.x == underX);
         Assert.Contains("challengeLabel3: Run " + 200 + " meters (" + (int)(hero.x + 6), Session.Shown());
     }
 

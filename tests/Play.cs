@@ -46,11 +46,11 @@ public static class Play
     }
 
     /// <summary>Plays until done is true, the run ends or the time is up.</summary>
-    public static bool Until(Func<bool> done, float seconds, bool fight = true)
+    public static bool Until(Func<bool> done, float seconds, bool fight = true, bool jump = true)
     {
         for (var t = 0f; t < seconds && GameInfo.inGame; t += Program.FrameTime)
         {
-            if (AtEdge(Hero.transform.position)) Host.PressKey(KeyCode.Space);
+            if (jump && AtEdge(Hero.transform.position)) Host.PressKey(KeyCode.Space);
             if (fight && EnemyAhead(1.5f) != null) Host.PressKey(KeyCode.Return);
             Host.Step(Program.FrameTime);
             if (done()) return true;
