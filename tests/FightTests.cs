@@ -77,7 +77,7 @@ public class FightTests
     }
 
     [Fact]
-    public void EnemiesTurnAtEachOtherAndAtTheirBounds()
+    public void EnemiesTurnAtEachOtherTheirBoundsAndWalls()
     {
         Play.StartLevel("BurnyPiglet", "Prison", 1);
         Session.Run("wait 0.5");
@@ -101,6 +101,13 @@ public class FightTests
         Session.Run("wait 0.2");
         Assert.True(right.velocity.x < 0);
         Assert.InRange(right.transform.position.x, x, x + 0.2f);
+
+        var wall = Host.Roots.First(r => r.activeSelf && r.name == "Wall(Clone)" && r.transform.position.x > hero.x + 2).GetComponent<BoxCollider2D>().bounds;
+        var beside = Play.EnemyAt(wall.max.x + 0.45f - hero.x);
+        beside.transform.position = new Vector3(beside.transform.position.x, wall.min.y + 0.01f, 0);
+        Session.Run("wait 0.3");
+        Assert.True(beside.velocity.x > 0);
+        Assert.True(beside.transform.position.x > wall.max.x + 0.4f);
     }
 
     [Fact]

@@ -31,6 +31,7 @@ public class LevelTests
     public void HeroRunsJumpsGapsAndPicksUpCoinsAndHearts()
     {
         var player = Play.StartLevel("BurnyPiglet", "Prison", 4);
+        Assert.Equal(4f, GameInfo.difficulty);
         var gaps = 0;
         Play.Until(() => (gaps += Play.OverGap ? 1 : 0) > 0 && Play.Hero.transform.position.x > 80, 20);
         Assert.True(GameInfo.inGame);
