@@ -57,8 +57,7 @@ public static class Build
     {
         foreach (var field in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
         {
-            var value = field.GetValue(script);
-            if (value != null && !(value is UnityEngine.Object && !(UnityEngine.Object)value)) continue;
+            if (field.GetValue(script) != null) continue;
             var type = field.FieldType;
             if (type == typeof(AudioClip))
                 field.SetValue(script, new AudioClip(field.Name));

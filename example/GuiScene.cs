@@ -14,7 +14,7 @@ public static class GuiScene
         return new[] { Weapon.Name.Hand }.Concat(Enumerable.Range((int)first, 4).Select(i => (Weapon.Name)i)).ToArray();
     }
 
-    static T Screen<T>(Transform root, string name, bool active = false) where T : MonoBehaviour
+    static T AddScreen<T>(Transform root, string name, bool active = false) where T : MonoBehaviour
     {
         var screen = Build.Add<T>(root, name, active);
         Build.Fill(screen);
@@ -35,12 +35,12 @@ public static class GuiScene
         music.gameObject.tag = "GUIMusic";
         music.clip = new AudioClip("menu music");
 
-        manager.mainScreenLogic = Screen<MainScreenLogic>(root.transform, "MainScreen", true);
+        manager.mainScreenLogic = AddScreen<MainScreenLogic>(root.transform, "MainScreen", true);
         Build.Buttons(manager.mainScreenLogic, "Play", "Info", "Facebook", "Twitter", "Leaderboard");
-        manager.helpScreenLogic = Screen<HelpScreenLogic>(root.transform, "HelpScreen");
+        manager.helpScreenLogic = AddScreen<HelpScreenLogic>(root.transform, "HelpScreen");
         Build.Buttons(manager.helpScreenLogic, "Back");
 
-        manager.heroScreenLogic = Screen<HeroScreenLogic>(root.transform, "HeroScreen");
+        manager.heroScreenLogic = AddScreen<HeroScreenLogic>(root.transform, "HeroScreen");
         manager.heroScreenLogic.heroSelectors = Enum.GetValues(typeof(Hero.Name)).Cast<Hero.Name>().Skip(1).Select(hero =>
         {
             var button = Build.Add<UIButton>(manager.heroScreenLogic.transform, hero.ToString());
@@ -52,7 +52,7 @@ public static class GuiScene
         }).ToArray();
         Build.Buttons(manager.heroScreenLogic, "Back");
 
-        manager.worldScreenLogic = Screen<WorldScreenLogic>(root.transform, "WorldScreen");
+        manager.worldScreenLogic = AddScreen<WorldScreenLogic>(root.transform, "WorldScreen");
         manager.worldScreenLogic.worldButtons = Enum.GetValues(typeof(World.Name)).Cast<World.Name>().Skip(1).Select(world =>
         {
             var button = Build.Button(manager.worldScreenLogic.transform, world.ToString(), manager.worldScreenLogic.OnWorldClicked);
@@ -62,11 +62,11 @@ public static class GuiScene
         }).ToArray();
         Build.Buttons(manager.worldScreenLogic, "Back");
 
-        manager.levelScreenLogic = Screen<LevelScreenLogic>(root.transform, "LevelScreen");
+        manager.levelScreenLogic = AddScreen<LevelScreenLogic>(root.transform, "LevelScreen");
         manager.levelScreenLogic.levelButtons = Enumerable.Range(1, 9).Select(i => Build.Button(manager.levelScreenLogic.transform, "Level" + i, manager.levelScreenLogic.OnLevelClicked)).ToArray();
         Build.Buttons(manager.levelScreenLogic, "Back", "Shop");
 
-        manager.shopScreenLogic = Screen<ShopScreenLogic>(root.transform, "ShopScreen");
+        manager.shopScreenLogic = AddScreen<ShopScreenLogic>(root.transform, "ShopScreen");
         foreach (var hero in Enum.GetValues(typeof(Hero.Name)).Cast<Hero.Name>().Skip(1))
         {
             var group = Build.Child(manager.shopScreenLogic.transform, hero + "Weapons", false);
@@ -81,15 +81,15 @@ public static class GuiScene
             }
         }
         Build.Buttons(manager.shopScreenLogic, "Back", "Skills");
-        manager.skillScreenLogic = Screen<SkillScreenLogic>(root.transform, "SkillScreen");
+        manager.skillScreenLogic = AddScreen<SkillScreenLogic>(root.transform, "SkillScreen");
         Build.Buttons(manager.skillScreenLogic, "Back", "Shop");
 
-        manager.infoBarLogic = Screen<InfoBarLogic>(root.transform, "InfoBar");
-        var bar = manager.gameInfoBarLogic = Screen<GameInfoBarLogic>(root.transform, "GameInfoBar");
+        manager.infoBarLogic = AddScreen<InfoBarLogic>(root.transform, "InfoBar");
+        var bar = manager.gameInfoBarLogic = AddScreen<GameInfoBarLogic>(root.transform, "GameInfoBar");
         bar.labelCoinTooltip.transform.parent = bar.coinTooltip.transform;
         bar.hearts = Build.Children<UIMaskedSprite>(bar.transform, "heart", 5);
 
-        var popup = manager.challengePopup = Screen<ChallengePopupLogic>(root.transform, "ChallengePopup");
+        var popup = manager.challengePopup = AddScreen<ChallengePopupLogic>(root.transform, "ChallengePopup");
         foreach (var button in new[] { popup.buttonResume, popup.buttonRestart, popup.buttonHome })
             button.transform.parent = popup.leftPanel.transform;
         Build.Button(popup.leftPanel.transform, "Music", popup);
@@ -103,12 +103,12 @@ public static class GuiScene
             return skipper;
         }).ToArray();
 
-        manager.finishPopup = Screen<FinishPopupLogic>(root.transform, "FinishPopup");
+        manager.finishPopup = AddScreen<FinishPopupLogic>(root.transform, "FinishPopup");
         manager.finishPopup.spriteStars = Build.Children<UI2DSprite>(manager.finishPopup.transform, "star", 3);
         Build.Buttons(manager.finishPopup, "Levels", "Restart");
-        manager.finalScreenLogic = Screen<FinalScreenLogic>(root.transform, "FinalScreen");
+        manager.finalScreenLogic = AddScreen<FinalScreenLogic>(root.transform, "FinalScreen");
 
-        manager.buyPopup = Screen<BuyPopupLogic>(root.transform, "BuyPopup");
+        manager.buyPopup = AddScreen<BuyPopupLogic>(root.transform, "BuyPopup");
         manager.buyPopup.buttonPacks = Enumerable.Range(1, 5).Select(i => Build.Button(manager.buyPopup.transform, "Pack" + i, manager.buyPopup.OnPackClicked)).ToArray();
         manager.buyPopup.labelPacks = Build.Children<UILabel>(manager.buyPopup.transform, "labelPack", 5);
         Build.Buttons(manager.buyPopup, "Close");
