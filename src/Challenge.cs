@@ -13,12 +13,8 @@ public class Challenge {
 	public int completed { get; set; }
 	public bool previously_completed { get; set; }
 
-	public Challenge(string text, int reward, Enemy.Name enemy, int total) {
-		this.text = text;
-		this.reward = reward;
-		this.type = Type.Kill;
+	public Challenge(string text, int reward, Enemy.Name enemy, int total) : this(text, reward, Type.Kill, total) {
 		this.enemy = enemy;
-		this.total = total;
 	}
 
 	public Challenge(string text, int reward, Type type, int total) {
