@@ -221,8 +221,8 @@ public class ChallengePopupLogic : MonoBehaviour
             buttonHome.isEnabled = true;
         }
 
-        // Backspace always resumes, even while the failed-state buttons are still locked.
-        if (Input.GetKeyDown(KeyCode.Backspace))
+        // Backspace resumes only while the Resume button is shown, as on the Paused popup.
+        if (buttonResume.gameObject.activeInHierarchy && Input.GetKeyDown(KeyCode.Backspace))
         {
             OnResumeClicked();
         }

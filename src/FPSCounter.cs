@@ -27,16 +27,16 @@ public class FPSCounter : MonoBehaviour {
     }
 
     void Update() {
-        // Sums instantaneous FPS, scaled by timeScale, so a paused game reads 0.
-        accum += Time.timeScale / Time.deltaTime;
+        // Sums instantaneous FPS, scaled by timeScale; a paused frame (deltaTime 0) adds 0, so a
+        // paused game reads 0.
+        accum += Time.deltaTime > 0 ? Time.timeScale / Time.deltaTime : 0;
         ++frames;
     }
 
     IEnumerator FPS() {
         while (true) {
-            // Average over the frames since the last sample. If no frame has passed, 0/0 gives
-            // NaN.
-            float fps = accum / frames;
+            // Average over the frames since the last sample; 0 if no frame has passed.
+            float fps = frames > 0 ? accum / frames : 0;
             // Decimal count is clamped to 0 to 10 for the format string, for example "f1".
             fpsString = fps.ToString("f" + Mathf.Clamp(nbDecimal, 0, 10));
             // Green at 30 FPS or more, magenta above 10, red otherwise.

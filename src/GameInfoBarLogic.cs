@@ -113,7 +113,8 @@ public class GameInfoBarLogic : MonoBehaviour
         coinTooltip.gameObject.SetActive(true);
         labelCoinTooltip.text = string.Format("+{0}", coins);
         SoundPool.instance.PlayCoinPickup();
-        // A new tooltip within 0.7 s keeps the earlier Invoke, which can hide the newer one early.
+        // A new tooltip within 0.7 s cancels the earlier Invoke, so it stays 0.7 s after the last coin.
+        CancelInvoke("HideTooltip");
         Invoke("HideTooltip", 0.7f);
     }
 

@@ -84,6 +84,9 @@ public class EndTests
         var shown = Session.Shown();
         Assert.Contains("labelHeader: Failed", shown);
         Assert.Contains("[Restart] disabled\n    [Home] disabled", shown);
+        Session.Run("key Backspace", "wait 0.5");
+        Assert.False(GameInfo.inGame);
+        Assert.Equal(shown, Session.Shown());
         Session.Run("wait 3", "click Restart");
         Assert.True(GameInfo.inGame);
         Assert.Equal(3, GameInfo.playerHP);
@@ -135,8 +138,11 @@ public class EndTests
         Assert.Contains("labelHeader: Paused", Session.Shown());
         Session.Run("click Restart");
         Assert.True(GameInfo.inGame);
-        Session.Run("key Backspace", "click Home");
-        Assert.StartsWith("[LevelScreen]", Session.Shown());
+        Session.Run("key Backspace", "click Home", "click Level1");
+        var menu = Session.Shown();
+        Session.Run("key Backspace", "key Backspace");
+        Assert.Equal(menu, Session.Shown());
+        Assert.DoesNotContain("[GameInfoBar]", menu);
     }
 
     [Fact]

@@ -114,6 +114,9 @@ public class FightTests
     public void SoundsMusicAndStatsFollowTheirSwitches()
     {
         Play.StartLevel("BurnyPiglet", "Prison", 1, "sound=0", "music=0");
+        Assert.Contains("gui: 0.0\n", Session.Shown());
+        Session.Run("click Pause", "wait 1", "click Resume", "wait 0.5");
+        Assert.DoesNotContain("NaN", Session.Shown());
         Play.Until(() => false, 3);
         Assert.DoesNotContain(Host.output, l => l.StartsWith("sound: "));
         Assert.DoesNotContain("music: on", Session.Output);

@@ -43,6 +43,12 @@ public class LevelTests
         var bar = Object.FindObjectOfType<GameInfoBarLogic>();
         Assert.True(Play.Until(() => bar.coinTooltip.gameObject.activeSelf, 10));
         Assert.Contains("<coinTooltip>\n    labelCoinTooltip: +1", Session.Shown());
+        Session.Run("wait 0.4");
+        WorldGenerator.instance.coin.Spawn(Play.Hero.transform.position);
+        Session.Run("wait 0.6");
+        Assert.True(bar.coinTooltip.gameObject.activeSelf);
+        Session.Run("wait 0.2");
+        Assert.False(bar.coinTooltip.gameObject.activeSelf);
 
         GameInfo.DecreasePlayerHP();
         var hero = Play.Hero.transform.position;

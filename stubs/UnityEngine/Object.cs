@@ -321,6 +321,11 @@ namespace UnityEngine
             Host.invokes.RemoveAll(i => i.owner == this);
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            Host.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+        }
+
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             var pending = new Host.Pending { owner = this, routine = routine, due = Time.time };
