@@ -113,7 +113,7 @@ public class GameInfoBarLogic : MonoBehaviour
         coinTooltip.gameObject.SetActive(true);
         labelCoinTooltip.text = string.Format("+{0}", coins);
         SoundPool.instance.PlayCoinPickup();
-        // A new tooltip within 0.7 s cancels the earlier Invoke, so it stays 0.7 s after the last coin.
+        // A new coin within 0.7 s cancels the earlier Invoke, so the tooltip stays 0.7 s after it.
         CancelInvoke("HideTooltip");
         Invoke("HideTooltip", 0.7f);
     }
