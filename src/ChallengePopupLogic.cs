@@ -135,9 +135,12 @@ public class ChallengePopupLogic : MonoBehaviour
     public void Show(bool inGame = true)
     {
         lastInGameState = inGame;
-        // Cleared so Update does not re-enable the buttons of a popup that has no lock; only the
-        // failed state sets a new deadline.
+        // The lock is cleared and the buttons enabled, so a popup shown after a failed one that
+        // closed within its three seconds is not left locked; only the failed state sets a new one.
         enableTime = 0;
+        buttonResume.isEnabled = true;
+        buttonRestart.isEnabled = true;
+        buttonHome.isEnabled = true;
 
         if (inGame)
         {

@@ -43,7 +43,7 @@ public class EnemyController : MonoBehaviour {
         xRadius = xScale * 0.5f * boxCollider.size.x;
         // Collider center and sizes are scaled by the absolute scale. Negative x is used for
         // facing, so it must not flip the sign.
-        center = yScale * boxCollider.center;
+        center = new Vector2(xScale * boxCollider.center.x, yScale * boxCollider.center.y);
         // Health bar sits 0.3 units above the top of the scaled collider.
         healthBarOffset = yScale * (boxCollider.center.y + 0.5f * boxCollider.size.y) + 0.3f;
     }

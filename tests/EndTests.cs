@@ -91,6 +91,9 @@ public class EndTests
         Assert.True(GameInfo.inGame);
         Assert.Equal(3, GameInfo.playerHP);
         Assert.True(Play.Hero);
+        Play.Until(() => false, 30, true, false);
+        Session.Run("click Shop", "click Skills", "click Back", "click Level1", "click Start", "key Backspace");
+        Assert.Contains("[Resume]\n    [Restart]\n    [Home]\n", Session.Shown());
     }
 
     [Fact]
