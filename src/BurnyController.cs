@@ -32,8 +32,8 @@ public class BurnyController : MonoBehaviour {
         animator = GetComponent<Animator>();
         // Pools must exist before any Spawn call, so they are created here, before the first
         // attack can happen.
-        ObjectPoolExtensions.CreatePool(flameCollider, 10);
-        ObjectPoolExtensions.CreatePool(dynamiteParticle, 5);
+        flameCollider.CreatePool(10);
+        dynamiteParticle.CreatePool(5);
 
         // A weapon picked in the level selector is applied first; a non-empty GameInfo.weapon
         // below overrides it.
@@ -138,7 +138,7 @@ public class BurnyController : MonoBehaviour {
     public void SpawnDynamite () {
         Vector3 offset = new Vector3(0.08f, -0.14f, 0);
         Quaternion rotation = Quaternion.Euler(new Vector3(0, 0, 146));
-        GameObject particle = ObjectPoolExtensions.Spawn(dynamiteParticle, dynamite.transform.position + offset, rotation);
+        GameObject particle = dynamiteParticle.Spawn(dynamite.transform.position + offset, rotation);
         particle.GetComponent<Rigidbody2D>().velocity = new Vector2(12, 6);
         particle.GetComponent<Rigidbody2D>().AddTorque(2000);
         dynamite.SetActive(false);
@@ -149,7 +149,7 @@ public class BurnyController : MonoBehaviour {
     }
 
     private void SpawnFlameCollider() {
-        GameObject collider = ObjectPoolExtensions.Spawn(flameCollider, flames.transform.position);
+        GameObject collider = flameCollider.Spawn(flames.transform.position);
         collider.GetComponent<Rigidbody2D>().velocity = new Vector2(11, 0);
         lastFlameSpawn = Time.timeSinceLevelLoad;
     }
@@ -197,16 +197,16 @@ public class BurnyController : MonoBehaviour {
             if (weapon == 4) {
                 flames.SetActive(true);
                 SpawnFlameCollider();
-                if (flameSound) SoundPool.instance.PlayClip(null, flameSound, 0f);
+                if (flameSound) SoundPool.instance.PlayClip(null, flameSound);
             }
-            if ((weapon == 0) && (punchSound)) {
-                SoundPool.instance.PlayClip(null, punchSound, 0f);
+            if (weapon == 0 && punchSound) {
+                SoundPool.instance.PlayClip(null, punchSound);
             }
-            if ((weapon == 1) && (hoeSound)) {
-                SoundPool.instance.PlayClip(null, hoeSound, 0f);
+            if (weapon == 1 && hoeSound) {
+                SoundPool.instance.PlayClip(null, hoeSound);
             }
-            if ((weapon == 2) && (forkSound)) {
-                SoundPool.instance.PlayClip(null, forkSound, 0f);
+            if (weapon == 2 && forkSound) {
+                SoundPool.instance.PlayClip(null, forkSound);
             }
         }
 
